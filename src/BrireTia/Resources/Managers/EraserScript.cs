@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class EraserScript : MonoBehaviour {
+
+		
+	public EraserScript()
+	{
+		
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		
+		Destroy(other.gameObject);
+		
+	}
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class rotator : MonoBehaviour
+{
+	
+    // Use this for initialization
+    void Start()
+    {
+		
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+		
+
+		transform.Rotate(Vector3.up * Time.deltaTime * 600);
+		
+    }
+}

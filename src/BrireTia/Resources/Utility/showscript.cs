@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class showscript : MonoBehaviour
+{
+	
+	public showscript ()
+	{
+	}
+	
+    // Use this for initialization
+    void Start()
+    {
+		
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
