@@ -48,7 +48,7 @@ public class miniMap : MonoBehaviour
 		
 		mapicon = GameObject.FindGameObjectWithTag("mapIcon");
 		
-		if (patients.Length == 0 || mapIcon.Length == 0)
+		if (patients.Length != 0 && mapIcon.Length == 0)
 		{
 			Instantiate(mapIconPrefab, Patient.transform.position + new Vector3(0,40,0), Quaternion.identity);
 		}
