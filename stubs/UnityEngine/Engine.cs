@@ -203,7 +203,10 @@ public static class Physics {
 
 	// Rigidbody motion, then contacts between boxes that begin to overlap
 	internal static void Step() {
-		foreach (GameObject g in Engine.scene.ToArray()) if (g.rigidbody != null) g.transform.position += g.rigidbody.velocity * Time.deltaTime;
+		foreach (GameObject g in Engine.scene) {
+			Rigidbody body = g.rigidbody;
+			if (body != null) g.transform.position += body.velocity * Time.deltaTime;
+		}
 		Collider[] all = Engine.scene.Select(g => g.collider).Where(c => c != null).ToArray();
 		var min = new Vector3[all.Length];
 		var max = new Vector3[all.Length];
