@@ -39,7 +39,7 @@ public class AI_Movement : MonoBehaviour {
 		RaycastHit hit;
 		
 		//Prepare to slow the AI down if it gets close to the front
-		if(Physics.Raycast(transform.position, Vector3.forward, out hit, Slow_Down)){
+		if(Physics.Raycast(transform.position, transform.forward, out hit, Slow_Down)){
 			
 			if(hit.collider.tag != "WP")
 			{	//Slow the AI down

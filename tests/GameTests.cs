@@ -247,7 +247,14 @@ public class GameTests {
 		Transform hospital = Find("Hospital").transform;
 		hospital.position = car.transform.position + new Vector3(0f, 0f, 10f);
 		Play("run 1");
-		float gap = hospital.position.z - hospital.localScale.z / 2f - car.transform.position.z;
+		float gap = (hospital.position.z - hospital.localScale.z / 2f - car.transform.position.z) / car.transform.forward.z;
+		Assert.Equal(10f * gap / 20f, car.rigidbody.velocity.magnitude, 3);
+		// The car looks along its own forward: here +x, on the loop's second side
+		hospital.position = new Vector3(0f, 0f, 50f);
+		for (int i = 0; i < 1000 && car.rigidbody.velocity.x < 9.9f; i++) Engine.Frame();
+		hospital.position = car.transform.position + new Vector3(10f, 0f, 0f);
+		Play("run 1");
+		gap = (hospital.position.x - hospital.localScale.x / 2f - car.transform.position.x) / car.transform.forward.x;
 		Assert.Equal(10f * gap / 20f, car.rigidbody.velocity.magnitude, 3);
 	}
 
