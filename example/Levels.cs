@@ -75,13 +75,13 @@ public static class Levels {
 		Ambulance driver = ambulance.AddComponent<Ambulance>();
 		driver.LevelManager = manager;
 		driver.Piilo = Make("Piilo", 0f, -1000f, 0f).transform;
-		ASDASD skipper = Make("ASDASD", 0f, 0f, 0f).AddComponent<ASDASD>();
+		PatientSkipper skipper = Make("PatientSkipper", 0f, 0f, 0f).AddComponent<PatientSkipper>();
 		for (int i = 1; i <= 18; i++) {
 			GameObject wound = Make("Wound" + i, 0f, 1.5f, 0f, "Wound");
 			wound.transform.parent = ambulance.transform;
 			wound.AddComponent<Renderer>().enabled = false;
 			typeof(Ambulance).GetField("Wounds_Renderer" + i).SetValue(driver, wound);
-			typeof(ASDASD).GetField("Wounds_Renderer" + i).SetValue(skipper, wound);
+			typeof(PatientSkipper).GetField("Wounds_Renderer" + i).SetValue(skipper, wound);
 		}
 		Box(Make("Hospital", 0f, 0f, 50f, "Hospital"), 8f, 4f, 4f, true);
 		Box(Make("Eraser", 0f, 0f, -30f), 8f, 4f, 4f, true).AddComponent<EraserScript>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ASDASD : MonoBehaviour
+public class PatientSkipper : MonoBehaviour
 {
 	
 	// Wounds
