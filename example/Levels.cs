@@ -90,9 +90,9 @@ public static class Levels {
 		map.mapIconPrefab = Engine.Prefab(Make("mapIcon", 0f, 0f, 0f, "mapIcon"));
 		map.mapIcon2Prefab = Engine.Prefab(Make("mapIcon2", 0f, 0f, 0f, "mapIcon2"));
 		Make("trafficMovement", -100f, 0f, 0f).AddComponent<trafficMovement>().waypointObject = Points("TrafficWaypoints", -100f, 0f, 0f, -100f, 0.5f, 0f, -100f, 1f, 0f).gameObject;
-		Make("poistion2", 0f, 0f, 0f).AddComponent<poistion2>().getpossu = ambulance;
+		Make("PositionOffset", 0f, 0f, 0f).AddComponent<PositionOffset>().getpossu = ambulance;
 		Make("positionrestore", 0f, 0f, 0f).AddComponent<positionrestore>().orig_pos = ambulance;
-		Make("opistionanas3", 0f, 0f, 0f).AddComponent<opistionanas3>().lkasjd = ambulance;
+		Make("PositionAbove", 0f, 0f, 0f).AddComponent<PositionAbove>().lkasjd = ambulance;
 		Make("rotator", 0f, 3f, 0f).AddComponent<rotator>();
 		Make("showscript", 0f, 0f, 0f).AddComponent<showscript>();
 	}

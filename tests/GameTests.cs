@@ -309,12 +309,12 @@ public class GameTests {
 		City();
 		Play("axis Vertical 1", "axis Horizontal 1", "run 10");
 		Vector3 at = Ambulance.position;
-		Near(at + new Vector3(-1.7f, 0.5f, 1.9f), Find("poistion2").transform.position);
-		Near(new Vector3(0.4f, 0.5f, 0.2f), Find("poistion2").transform.localScale);
+		Near(at + new Vector3(-1.7f, 0.5f, 1.9f), Find("PositionOffset").transform.position);
+		Near(new Vector3(0.4f, 0.5f, 0.2f), Find("PositionOffset").transform.localScale);
 		Near(at, Find("positionrestore").transform.position);
 		Assert.Equal(Ambulance.rotation, Find("positionrestore").transform.rotation);
-		Near(at + new Vector3(0f, 5f, 0f), Find("opistionanas3").transform.position);
-		Near(new Vector3(3f, 3f, 0f), Find("opistionanas3").transform.localScale);
+		Near(at + new Vector3(0f, 5f, 0f), Find("PositionAbove").transform.position);
+		Near(new Vector3(3f, 3f, 0f), Find("PositionAbove").transform.localScale);
 		Assert.Equal(120f, Find("rotator").transform.rotation.eulerAngles.y, 2);
 	}
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class poistion2 : MonoBehaviour {
+public class PositionOffset : MonoBehaviour {
 	
 	public GameObject getpossu;
 	

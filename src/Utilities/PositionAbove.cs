@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class opistionanas3 : MonoBehaviour {
+public class PositionAbove : MonoBehaviour {
 	
 	public GameObject lkasjd;
 	
