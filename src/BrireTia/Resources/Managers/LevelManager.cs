@@ -37,41 +37,41 @@ public class LevelManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		int random01 = Random.Range(90,270);
-		int random02 = Random.Range(90,270);
+		int tiltX = Random.Range(90,270);
+		int tiltZ = Random.Range(90,270);
 		
-		rotation.eulerAngles = new Vector3(random01,0,random02);
+		rotation.eulerAngles = new Vector3(tiltX,0,tiltZ);
 		
 		// just a random spawnpoint selection for the patient
-		int random = Random.Range(1, (patientSpawnpointParent.childCount + 1));
+		int patientSpawn = Random.Range(1, (patientSpawnpointParent.childCount + 1));
 		
 		GameObject[] person_object = GameObject.FindGameObjectsWithTag("Person");
 		GameObject[] car_object = GameObject.FindGameObjectsWithTag("Car");
 		
 		GameObject[] patient = GameObject.FindGameObjectsWithTag("Patient");
 		
-		int randome = UnityEngine.Random.Range(1,(personSpawnpointParent.childCount + 1));
+		int personSpawn = UnityEngine.Random.Range(1,(personSpawnpointParent.childCount + 1));
 		
 		if(person_object.Length < 500) {		
 			
 			// Person spawn
 		for(int i = 0; i < 1; i++){
 				
-			Instantiate(personPrefab,personSpawnpoints[randome].position,Quaternion.identity);
+			Instantiate(personPrefab,personSpawnpoints[personSpawn].position,Quaternion.identity);
 		    
 			}
 		}
 		
 		if(patient.Length == 0 && Patient_On_Board == false) {
 			
-			Instantiate(patientPrefab,spawnPoints[random].position, rotation);
+			Instantiate(patientPrefab,spawnPoints[patientSpawn].position, rotation);
 				
 			}
 
 		
 		
 		// Car Spawn
-		int random03 = Random.Range(1,(carSpawnpointParent.childCount + 1));
+		int carSpawn = Random.Range(1,(carSpawnpointParent.childCount + 1));
 		
 		if(car_object.Length < 70){
 
@@ -84,7 +84,7 @@ public class LevelManager : MonoBehaviour {
 				
 				StartCoroutine(Cooldown());
 				
-				Instantiate(carPrefab, carSpawnPoints[random03].position, Quaternion.identity);
+				Instantiate(carPrefab, carSpawnPoints[carSpawn].position, Quaternion.identity);
 				
 				}
 			}

@@ -15,7 +15,7 @@ public class MainMenu : MonoBehaviour
 		
 	}
 	
-	GameObject asd;
+	GameObject htpCopy;
 	
     // Use this for initialization
     void Start()
@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour
         }
         if (isHTP)
         {
-            asd = Instantiate(htp, pos.transform.position, pos.transform.rotation) as GameObject;
+            htpCopy = Instantiate(htp, pos.transform.position, pos.transform.rotation) as GameObject;
         }
         if (isQuit)
         {
@@ -48,7 +48,7 @@ public class MainMenu : MonoBehaviour
 		{
 			rigidbody.AddExplosionForce(9001f, transform.position,5000f);
 			htp.rigidbody.AddExplosionForce(9001f, transform.position,5000f);
-			DestroyObject(asd);
+			DestroyObject(htpCopy);
 			Debug.Log ("aha");
 		}
 
