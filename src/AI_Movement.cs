@@ -43,7 +43,7 @@ public class AI_Movement : MonoBehaviour {
 			
 			if(hit.collider.tag != "WP")
 			{	//Slow the AI down
-				rigidbody.velocity = transform.forward * Speed * hit.distance / 20f;
+				rigidbody.velocity = transform.forward * Speed * hit.distance / Slow_Down;
 			}
 			else
 			{
