@@ -182,7 +182,7 @@ public class Ambulance : MonoBehaviour {
 				Time.timeScale = 1f;
 				
 				// choose injury,give score based on it
-				int random = Random.Range(Color_Blindness,75);				
+				int random = Random.Range(10,75);				
 				int random01 = Random.Range(0,100);
 				
 				if (random > random01)
