@@ -13,8 +13,8 @@ public class Patient : MonoBehaviour {
 		legs_cut_off
 	}
 		
-	UnityEngine.Rect patientRect;
-	UnityEngine.Texture2D patienthealthTexture;
+	Rect patientRect;
+	Texture2D patienthealthTexture;
 	
 	public float health = 150f;
 	private float maxHealth = 150f;
@@ -30,14 +30,14 @@ public class Patient : MonoBehaviour {
 	void Start () {
 		
 		//width of the screen, height of the screen 0.8/10 
-		patientRect = new UnityEngine.Rect(Screen.width / 10, Screen.height * 0.8f / 10, Screen.width / 3, Screen.height / 50);
+		patientRect = new Rect(Screen.width / 10, Screen.height * 0.8f / 10, Screen.width / 3, Screen.height / 50);
 		
-		patienthealthTexture = new UnityEngine.Texture2D(1,1);
+		patienthealthTexture = new Texture2D(1,1);
 		//Red 
-		patienthealthTexture.SetPixel(0,0, UnityEngine.Color.red);
+		patienthealthTexture.SetPixel(0,0, Color.red);
 		patienthealthTexture.Apply();
 		
-		int random = UnityEngine.Random.Range(0,200);
+		int random = Random.Range(0,200);
 		
 		if (random < 50){
 		
@@ -105,7 +105,7 @@ public class Patient : MonoBehaviour {
 		
 		patientRect.width = patienthealthWidth;
 		
-		UnityEngine.GUI.DrawTexture(patientRect, patienthealthTexture);
+		GUI.DrawTexture(patientRect, patienthealthTexture);
 		
 	}
 }

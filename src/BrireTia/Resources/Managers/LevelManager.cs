@@ -50,7 +50,7 @@ public class LevelManager : MonoBehaviour {
 		
 		GameObject[] patient = GameObject.FindGameObjectsWithTag("Patient");
 		
-		int personSpawn = UnityEngine.Random.Range(1,(personSpawnpointParent.childCount + 1));
+		int personSpawn = Random.Range(1,(personSpawnpointParent.childCount + 1));
 		
 		if(person_object.Length < 500) {		
 			
