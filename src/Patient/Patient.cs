@@ -21,11 +21,6 @@ public class Patient : MonoBehaviour {
 	
 	private float condition = 1f;
 	
-	public Patient ()
-	{
-		
-	}
-	
 	// Use this for initialization
 	void Start () {
 		

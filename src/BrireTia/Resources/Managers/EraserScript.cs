@@ -3,11 +3,6 @@ using UnityEngine;
 public class EraserScript : MonoBehaviour {
 
 		
-	public EraserScript()
-	{
-		
-	}
-	
 	void OnTriggerEnter(Collider other) {
 		
 		Destroy(other.gameObject);

@@ -10,11 +10,6 @@ public class MainMenu : MonoBehaviour
     public GameObject htp;
     public GameObject pos;
 	
-	public MainMenu ()
-	{
-		
-	}
-	
 	GameObject htpCopy;
 	
     // Use this for initialization

@@ -3,10 +3,6 @@ using UnityEngine;
 public class showscript : MonoBehaviour
 {
 	
-	public showscript ()
-	{
-	}
-	
     // Use this for initialization
     void Start()
     {
