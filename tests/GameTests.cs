@@ -1,4 +1,4 @@
-// The game's jobs, played through the example's levels and commands on the stand-in's frame loop.
+// What the game does, played through the example's levels and commands on the stand-in's frame loop.
 using System.IO;
 using System.Linq;
 using UnityEngine;
